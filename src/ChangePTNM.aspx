@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="ChangePTNM.aspx.cs" Inherits="ChangePTN" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ChangePTNM.aspx.cs" Inherits="ChangePTN" %>
 <%@ Register Src="~/UserControls/ChangePTNMUC.ascx" TagName="ChangePTNMUC" TagPrefix="uc1" %>
 <%@ Register Src="~/UserControls/PageMenuMUC.ascx" TagName="PageMenuMUC" TagPrefix="uc2" %>
 <%@ Register Src="~/UserControls/VKUC.ascx" TagName="VKUC" TagPrefix="uc3" %>
@@ -22,6 +22,7 @@
                 <uc1:ChangePTNMUC ID="ChangePTNUC" runat="server" />
             </div>
               <div id="divPwdSubmit" runat="server" class="row mL4 mT6 mB4 txtLf">
+                    <ft:FTWebButton ID="btnFetch" runat="server" Text="Fetch" TabIndex="14" CssClass="btn" CausesValidation="false" OnClick="btnFetch_Click" />
                     <ft:FTWebButton ID="btnSubmit" runat="server" Text="Submit" TabIndex="15" CssClass="btn" OnClick="btnSubmit_Click" />
                     <ft:FTWebButton ID="btnClear" runat="server" Text="Clear" TabIndex="16" CssClass="btn" CausesValidation="false" OnClick="btnClear_Click" />
              </div>

@@ -13,6 +13,13 @@ using FTIFrameNETInterface;
 public partial class ChangePTN : BasePage
 {
     #region Data
+    /// <summary>
+    /// The PTN box, which the user control holds.
+    /// </summary>
+    private TextBox tbPTN
+    {
+        get { return ChangePTNUC.tbPTN; }
+    }
     #endregion
     #region Utility
     /// <summary>
@@ -50,11 +57,7 @@ public partial class ChangePTN : BasePage
             FTException.ParseException("Error in PageOnInit " + UCID + " : " + ex.Message, ex);
         }
     }
-    protected void Page_Load(object sender, EventArgs e)
-    {
-    }
-
-    protected void btnSubmit_Click(object sender, EventArgs e)
+    protected void btnFetch_Click(object sender, EventArgs e)
     {
         try
         {
@@ -122,11 +125,11 @@ public partial class ChangePTN : BasePage
         }
         catch (Exception ex)
         {
-            FTWebUtility.GenerateErrorMessage("btnSubmit_Click Error: " + ex.Message, divInfoMessage, "codebehind");
+            FTWebUtility.GenerateErrorMessage("btnFetch_Click Error: " + ex.Message, divInfoMessage, "codebehind");
         }
     }
 
-    protected void btnClear_Click(object sender, EventArgs e)
+    private void ClearPTN(object sender, EventArgs e)
     {
         try
         {

@@ -80,6 +80,7 @@ public partial class ChangePTN : BasePage
             ChangePTNUC.SetCaptcha();
             ChangePTNUC.ClearFields();
             lblLogonMsg.Text = "";
+            ClearPTN(sender, e);
         }
         catch (Exception ex)
         {

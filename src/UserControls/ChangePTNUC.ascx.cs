@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
@@ -28,6 +29,42 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
     #region Override
     #endregion
     #region Properties 
+    /// <summary>
+    /// The document's model, whose view is this control: it holds the editor.
+    /// </summary>
+    public UserControls_ChangePTNUC ChangePTNModelVariable
+    {
+        get { return this; }
+    }
+
+    public UserControls_ChangePTNUC DOCView
+    {
+        get { return this; }
+    }
+
+    /// <summary>
+    /// The PTN whose document the editor shows.
+    /// </summary>
+    public string showfrom
+    {
+        get { return tbPTN.Text; }
+    }
+
+    public sailfishTest sailfishClass;
+
+    public string useVKCaption { get; set; }
+
+    public string VirtualKeyboard { get; set; }
+
+    /// <summary>
+    /// The editor's fields, each kept in the LBSINVN column of its ID.
+    /// </summary>
+    private Control[] Fields
+    {
+        get { return new Control[] { edParty, partyConsigneeName, partyIssuingDraft, partyReminding, partyIssuingPTN, txtAPId, tbF15_4, txtF15_2, txtF12_8, tbF13tonnage, tbF25_4, tbF26_4, DDExportDocType, DDLPickUpAt, DDLDeliveryAt }; }
+    }
+
+    private string createBy;
     #endregion
     #region Utility
     private static string SqlText(object value)
@@ -40,11 +77,97 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
     #region Relationships
     #endregion
     #region Security
+    public void SetCaptchaValue(string status)
+    {
+        divCaptcha.Visible = status == "Y";
+    }
+
+    /// <summary>
+    /// Shows a new captcha and keeps its text in Session for IsFieldValid.
+    /// </summary>
+    public void SetCaptcha()
+    {
+        byte[] random = new byte[4];
+        using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
+        {
+            generator.GetBytes(random);
+        }
+        Session["Captcha"] = lblCaptcha.Text = (BitConverter.ToUInt32(random, 0) % 100000).ToString("D5");
+        tbCaptcha.Text = "";
+    }
+
+    /// <summary>
+    /// True when a PTN is entered and, with the captcha on, its answer is right; else the reason
+    /// shows in errormessglb.
+    /// </summary>
+    public bool IsFieldValid()
+    {
+        if (tbPTN.Text.Trim() == "")
+            errormessglb.Text = "Please enter the PTN !!";
+        else if (divCaptcha.Visible && tbCaptcha.Text.Trim() != (string)Session["Captcha"])
+            errormessglb.Text = "The captcha is not right !!";
+        else
+            return true;
+        return false;
+    }
+
+    /// <summary>
+    /// Records the signed-in user as the document's CreateBy when it is next saved.
+    /// </summary>
+    public void SetUserCredentials()
+    {
+        createBy = User.Identity.Name;
+    }
     #endregion
     #region Data
+    /// <summary>
+    /// The editor's values for the PTN shown, with CreateBy once SetUserCredentials has set it.
+    /// </summary>
+    public List<XElement> ValueData()
+    {
+        List<XElement> data = Fields.Select(field => new XElement(field.ID, ((ITextControl)field).Text)).ToList();
+        data.Add(new XElement("PTN", showfrom));
+        if (createBy != null)
+        {
+            data.Add(new XElement("CreateBy", createBy));
+        }
+        return data;
+    }
 
+    /// <summary>
+    /// Fills the editor from the LBSINVN row of the PTN.
+    /// </summary>
+    public void LoadData(string ptn)
+    {
+        foreach (DataRow row in LinqDB.ConnectSAL.GetDT("select * from LBSINVN where PTN = @p0", ptn).Rows)
+        {
+            foreach (Control field in Fields)
+            {
+                ((ITextControl)field).Text = PN.Str(row[field.ID]);
+            }
+            DocStatus21.selecttext = PN.Str(row["DocStatus"]);
+        }
+    }
 
+    public void GetData()
+    {
+        LoadData(showfrom);
+    }
 
+    /// <summary>
+    /// Saves the editor's document; false with the reason when the PTN has no row.
+    /// </summary>
+    public bool ChangePTN(ref string cliTyp, ref string message)
+    {
+        sailfishClass = new sailfishTest();
+        if (sailfishClass.DisSave(new sailfishTest.defaultDataContext(), new XElement("Root", ValueData())) == 0)
+        {
+            message = "This PTN " + showfrom + " is not found !!";
+            return false;
+        }
+        message = "PTN " + showfrom + " has been changed.";
+        return true;
+    }
     #endregion
     #region Webmethods 
     #endregion
@@ -53,6 +176,31 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
     #region Tab
     #endregion
     #region Control
+    /// <summary>
+    /// Empties the editor, its lookup labels, the captcha answer and the messages.
+    /// </summary>
+    public void ClearFields()
+    {
+        foreach (Control field in Fields)
+        {
+            ((ITextControl)field).Text = "";
+        }
+        foreach (UserControls_PartyUC party in Fields.OfType<UserControls_PartyUC>())
+        {
+            party.partycode_lb1.Text = party.parresponsecode_lb1.Text = "";
+        }
+        labelF15_4.Text = LabelF15_16.Text = DocStatus21.selecttext = tbCaptcha.Text = ured.Text = errormessglb.Text = codelabel.Text = "";
+    }
+
+    public void SetPTNLength()
+    {
+        tbPTN.MaxLength = 10;
+    }
+
+    public void SetFocusOnPTN()
+    {
+        tbPTN.Focus();
+    }
     #endregion
     #region Load
     #endregion

@@ -1,0 +1,4 @@
+public partial class UserControls_DocStatusUC
+{
+    protected System.Web.UI.WebControls.Label lblStatus;
+}
