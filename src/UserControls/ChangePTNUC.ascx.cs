@@ -177,7 +177,7 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
     #endregion
     #region Control
     /// <summary>
-    /// Empties the editor, its lookup labels, the captcha answer and the messages.
+    /// Empties the editor, its lookup labels and the messages.
     /// </summary>
     public void ClearFields()
     {
@@ -189,7 +189,7 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
         {
             party.partycode_lb1.Text = party.parresponsecode_lb1.Text = "";
         }
-        labelF15_4.Text = LabelF15_16.Text = DocStatus21.selecttext = tbCaptcha.Text = ured.Text = errormessglb.Text = codelabel.Text = "";
+        labelF15_4.Text = LabelF15_16.Text = DocStatus21.selecttext = ured.Text = errormessglb.Text = codelabel.Text = "";
     }
 
     public void SetPTNLength()
