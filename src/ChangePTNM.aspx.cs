@@ -84,10 +84,10 @@ public partial class ChangePTN : BasePage
                     else
                     {
                         // BindPTNInfo runs first because it sets the error messages and loads the
-                        // document. RelatedLoad then resets the related fields and saves through
-                        // DisSave.
-                        ChangePTNUC.BindPTNInfo();
-                        ChangePTNUC.RelatedLoad();
+                        // document. Only when it accepts the PTN does RelatedLoad reset the related
+                        // fields and save through DisSave.
+                        if (ChangePTNUC.BindPTNInfo())
+                            ChangePTNUC.RelatedLoad();
                     }
                 }
                 else
@@ -111,8 +111,8 @@ public partial class ChangePTN : BasePage
                     }
                     else
                     {
-                        ChangePTNUC.BindPTNInfo();
-                        ChangePTNUC.RelatedLoad();
+                        if (ChangePTNUC.BindPTNInfo())
+                            ChangePTNUC.RelatedLoad();
                     }
                 }
                 else

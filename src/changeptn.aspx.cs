@@ -144,9 +144,9 @@ public partial class ChangePTN : BasePage
                 strFileContent = (string)HttpContext.Current.Cache[strCacheName];
             }
         }
-        catch
+        catch (Exception ex)
         {
-
+            GenericBL.ErrorLog.WriteLog("ChangePTN.aspx", "LoadLoginDivs", GenericBL.GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
         finally
         {

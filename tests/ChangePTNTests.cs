@@ -60,7 +60,7 @@ public class ChangePTNTests : IClassFixture<Site>
     [Fact]
     public void FetchRejectsAnotherSurnameAnOccupiedAndAClosedPTN()
     {
-        site.Sql("insert into LBSINVN (PTN, LSamePartySurname, DocStatus, CreateBy) values ('00000000S1', 'S', '10', ''), ('00000000B1', 'V', '10', 'bob'), ('00000000C1', '', '40', '')");
+        site.Sql("insert into LBSINVN (PTN, LSamePartySurname, DocStatus, CreateBy, txtAPId) values ('00000000S1', 'S', '10', '', ''), ('00000000B1', 'V', '10', 'bob', 'APB'), ('00000000C1', '', '40', '', 'APC')");
         var page = new Browser(site);
         page.Post(UC + "tbPTN", "S1", "btnFetch", "Fetch");
         Assert.Equal("", page.Value(UC + "tbPTN"));
@@ -70,6 +70,7 @@ public class ChangePTNTests : IClassFixture<Site>
         Assert.Equal("This PTN have been occupied by bob !!", page.Text("ChangePTNUC_errormessglb"));
         page.Post(UC + "tbPTN", "C1", "btnFetch", "Fetch");
         Assert.Equal("This PTN only can be modification !!", page.Text("ChangePTNUC_errormessglb"));
+        Assert.Equal("APB|APC", site.Sql("select group_concat(txtAPId, '|') from LBSINVN where PTN in ('00000000B1', '00000000C1')"));
     }
 
     [Fact]

@@ -267,7 +267,7 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
    
     }
 
-    public void BindPTNInfo()
+    public bool BindPTNInfo()
     {
         try
         {
@@ -285,13 +285,13 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
                 if (PN.Str(ddt.Rows[0]["CreateBy"]) != "" && PN.Str(ddt.Rows[0]["CreateBy"]) != User.Identity.Name )
                 {
                     errormessglb.Text = "This PTN have been occupied by" + " " + PN.Str(ddt.Rows[0]["CreateBy"]) + " !!";
-                    return;
+                    return false;
                 }
             }
             else if (ddt.Rows.Count == 0)
             {
                 errormessglb.Text = "This PTN only can be modification !!";
-                return;
+                return false;
 
             }
 
@@ -301,15 +301,17 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
             if (tempdt.Rows.Count == 0)
             {
                 errormessglb.Text = "This PTN have been void!!";
-                return;
+                return false;
             }
             // LoadData is reached only after all three checks have passed. Any check that fails
             // leaves the editor untouched.
             ChangePTNModelVariable.DOCView.LoadData(ChangePTNModelVariable.DOCView.showfrom);
+            return true;
         }
         catch (Exception ex)
         {
             FTWebUtility.GenerateErrorMessage("btnFetch_Click Error: " + ex.Message, codelabel, "codebehind");
+            return false;
         }
     }
     #region Dropdown
