@@ -98,18 +98,10 @@ public partial class ChangePTN : BasePage
         {
             string cliTyp = string.Empty;
             string message = string.Empty;
-            bool success = ChangePTNUC.ChangePTN(ref cliTyp, ref message);
             // The message is shown whether the change succeeded or failed.
-            if (success)
-            {
-                divMsg.Style.Add("display", "block");
-                lblLogonMsg.Text = message;
-            }
-            else
-            {
-                divMsg.Style.Add("display", "block");
-                lblLogonMsg.Text = message;
-            }
+            ChangePTNUC.ChangePTN(ref cliTyp, ref message);
+            divMsg.Style.Add("display", "block");
+            lblLogonMsg.Text = message;
         }
         catch (Exception ex)
         {

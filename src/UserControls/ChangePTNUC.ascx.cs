@@ -248,10 +248,8 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
             {
                 // The current editor values are saved through DisSave only when the PTN already
                 // exists. After that, GetData reloads the form.
-                XElement FM = new XElement("Root", ChangePTNModelVariable.DOCView.ValueData());
-                sailfishTest.defaultDataContext con = new sailfishTest.defaultDataContext();
                 ChangePTNModelVariable.DOCView.sailfishClass = new sailfishTest();
-                ChangePTNModelVariable.DOCView.sailfishClass.DisSave(con, FM);
+                ChangePTNModelVariable.DOCView.sailfishClass.DisSave(new sailfishTest.defaultDataContext(), new XElement("Root", ChangePTNModelVariable.DOCView.ValueData()));
             }
             ChangePTNModelVariable.DOCView.GetData();
 
