@@ -282,11 +282,11 @@ public partial class UserControls_ChangePTNUC : BaseUserControl , IUserControl
                 // through.
                 if (PN.Str(ddt.Rows[0]["CreateBy"]) != "" && PN.Str(ddt.Rows[0]["CreateBy"]) != User.Identity.Name )
                 {
-                    errormessglb.Text = "This PTN have been occupied by" + " " + PN.Str(ddt.Rows[0]["CreateBy"]) + " !!";
+                    errormessglb.Text = "This PTN have been occupied by " + PN.Str(ddt.Rows[0]["CreateBy"]) + " !!";
                     return false;
                 }
             }
-            else if (ddt.Rows.Count == 0)
+            else
             {
                 errormessglb.Text = "This PTN only can be modification !!";
                 return false;
